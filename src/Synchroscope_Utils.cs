@@ -1,0 +1,5 @@
+using RaltaLia.Windows.Forms;
+
+namespace RaltaLia.Instruments.LVSynchroscope
+{
+}
