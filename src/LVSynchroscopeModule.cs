@@ -48,7 +48,8 @@ namespace RaltaLia.Instruments.LVSynchroscope
         /// </summary>
         public virtual int Initialize()
         {
-            Controls.Add(new LVSynchroscopeModuleForm(mParentWindow));
+            moduleForm = new LVSynchroscopeModuleForm(mParentWindow);
+            Controls.Add(moduleForm);
             return 0;
         }
 
