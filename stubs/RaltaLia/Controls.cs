@@ -50,11 +50,18 @@ namespace RaltaLia.Windows.Forms
         /// </summary>
         public void SetSpitterTo(int x)
         {
-            foreach (Control control in this.Controls)
+            SetSplitter(this, x);
+        }
+
+        private static void SetSplitter(Control parent, int x)
+        {
+            foreach (Control control in parent.Controls)
             {
-                PropertyInfo splitter = control.GetType().GetProperty("SplitterLocation", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                if (splitter != null)
-                    splitter.SetValue(control, x, null);
+                // Mono's grid view places its splitter by the share of its width.
+                PropertyInfo splitter = control.GetType().GetProperty("SplitterPercent", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (splitter != null && control.Width > x)
+                    splitter.SetValue(control, (double)x / control.Width, null);
+                SetSplitter(control, x);
             }
         }
     }
