@@ -65,8 +65,8 @@ namespace RaltaLia.Instruments.LVSynchroscope
 			this["SynchroscopeType"].SettingsChanged += new SettingsHandler(this.OnSettingsChanged);
 			this["StartStop"].SettingsChanged += new SettingsHandler(this.OnSettingsChanged);
 
-			// System.Timers.Timer raises Elapsed on a thread-pool thread, so OnTimerRange runs
-			// outside the UI thread.
+			// System.Timers.Timer raises Elapsed on a thread-pool thread; OnSettingsChanged makes it
+			// hand OnTimerRange to the module form's thread, as the handler uses its controls.
 			this.rangeTimer = new System.Timers.Timer();
 			this.rangeTimer.Elapsed += new ElapsedEventHandler(this.OnTimerRange);
 			this.rangeTimer.Interval = 1000;
@@ -312,6 +312,7 @@ namespace RaltaLia.Instruments.LVSynchroscope
 					// makes the next tick offer the range change.
 					this.rangeTimer.Stop();
 					this.fctChanged = true;
+					this.fctChanges++;
 
 					moduleForm.DiagramPanel.UpdateDiagram();
 
@@ -322,6 +323,7 @@ namespace RaltaLia.Instruments.LVSynchroscope
 					if(iBaseSynchroscopeType == 29)
 					{ // Synchroscope
 						this["StartStop"].Value = StartStopStatus.STOP;
+						this.rangeTimer.SynchronizingObject = moduleForm;
 						this.rangeTimer.Start();
 					}
 					this.UpdateInterface();
@@ -416,12 +418,16 @@ namespace RaltaLia.Instruments.LVSynchroscope
 			IFactory factory = module.AcqFactory;
 			IEmsDaiController module9063 = (IEmsDaiController)factory.GetMultiInstanceOf(typeof(IEmsDaiController), module9063Index);
 
+			// A tick queued before a function change stopped the timer is dropped.
+			if (!rangeTimer.Enabled)
+				return;
 			// Stopped for the length of the handler so ticks cannot overlap; started again at the
-			// end.
+			// end, unless the function changed during the question below.
 			rangeTimer.Stop();
+			int changes = fctChanges;
 
-			// The timer thread gets the user's UI language so that Strings lookups in the message
-			// box are translated.
+			// The handler's thread gets the user's UI language so that Strings lookups in the
+			// message box are translated.
 			Thread.CurrentThread.CurrentUICulture = System.Globalization.CultureInfo.CreateSpecificCulture(LVLanguage.GetLanguage());
 
 			LVEmsGlobal.InputRangeE loadRangeE = module9063.GetInputRangeSettingE(0);
@@ -479,10 +485,14 @@ namespace RaltaLia.Instruments.LVSynchroscope
                 moduleForm.SynchroscopeGraphicPanel.ButtonStartStop.Enabled = true;
 			}
 
-            rangeTimer.Start();
-			// Cleared on every tick, so the range change is offered at most once per function
-			// change, even when the ranges were already correct.
-			fctChanged = false;
+			// A function change made during the question has set the timer and fctChanged itself.
+			if (changes == fctChanges)
+			{
+				rangeTimer.Start();
+				// Cleared on every tick, so the range change is offered at most once per function
+				// change, even when the ranges were already correct.
+				fctChanged = false;
+			}
 		}
 
 		#region Protected member declarations 
@@ -493,6 +503,7 @@ namespace RaltaLia.Instruments.LVSynchroscope
         private LVEmsSynchroscope.FunctionType synchroscopeType = LVEmsSynchroscope.FunctionType.Synchroscope;
 
 		private Boolean fctChanged = false;
+		private int fctChanges = 0;
 		private LVEmsGlobal.ACNetwork acNetwork;
 
 

@@ -51,6 +51,7 @@ namespace RaltaLia.Instruments.LVSynchroscope.Tests
                 Form box = null;
                 Assert.True(Ui.Until(() => (box = Ui.MessageBoxForm()) != null));
                 Assert.StartsWith("Current amplifier input range E4 or E3", Ui.MessageBoxText(box));
+                Assert.False(Ui.Run(() => box.InvokeRequired), "the question is not on the window's thread");
                 Assert.True(session.Settings["StartStop"].ReadOnly);
                 Assert.False(Ui.Run(() => session.Panel.ButtonStartStop.Enabled));
                 Ui.Answer(box, "Yes");
@@ -60,6 +61,29 @@ namespace RaltaLia.Instruments.LVSynchroscope.Tests
                 Assert.Null(Ui.MessageBoxForm());
                 Assert.Equal(session.HostPrinted().IndexOf("RangeUpdateNeeded"), session.HostPrinted().LastIndexOf("RangeUpdateNeeded"));
                 Assert.True(session.Settings["StartStop"].ReadOnly);
+            }
+        }
+
+        [Fact]
+        public void AFunctionRestoredWhileTheQuestionIsOpenIsAskedAgainAfterIt()
+        {
+            using (Session session = new Session("range=E3"))
+            {
+                LVSynchroscopeSerializable saved = new LVSynchroscopeSerializable();
+                Ui.Run(() =>
+                {
+                    session.Settings.SetPackages(SynchroscopePackage);
+                    session.App.Module.GetSettings(ref saved, session.Settings);
+                });
+                Form box = null;
+                Assert.True(Ui.Until(() => (box = Ui.MessageBoxForm()) != null));
+                session.App.Module.SetSettings(saved, session.Settings);
+                Assert.True(Ui.Until(() => session.AcqPrinted("synchroscope type Synchroscope", 2)));
+                Ui.Answer(box, "No");
+
+                Form second = null;
+                Assert.True(Ui.Until(() => (second = Ui.MessageBoxForm()) != null && second != box));
+                Ui.Answer(second, "No");
             }
         }
 
