@@ -39,7 +39,8 @@ namespace RaltaLia.Instruments.LVSynchroscope
 
         public override void Dispose()
         {
-            ((LVAcqClient)acqClient).StopThread();
+            if (acqClient != null)
+                ((LVAcqClient)acqClient).StopThread();
             base.Dispose();
         }
 

@@ -47,5 +47,11 @@ namespace RaltaLia.Instruments.LVSynchroscope.Tests
                 });
             }
         }
+
+        [Fact]
+        public void AModuleClosedBeforeItsThreadsStartedIsDisposed()
+        {
+            new LVSynchroscopeModule(System.IntPtr.Zero, null, 1).Dispose();
+        }
     }
 }
