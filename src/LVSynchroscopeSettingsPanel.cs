@@ -34,6 +34,7 @@ namespace RaltaLia.Instruments.LVSynchroscope
 		{
 			this.strRes = ressources;
 			this.strKey = key;
+			this.assembly = assmbly;
 
 			if(this.strRes != "" && this.strKey != "")
 				this.Text = Setting.GetText(assmbly, this.strRes, this.strKey);
@@ -69,6 +70,7 @@ namespace RaltaLia.Instruments.LVSynchroscope
 
 		protected String strRes = "";
 		protected String strKey = "";
+		protected Assembly assembly = null;
 
 		#endregion
 
@@ -94,7 +96,7 @@ namespace RaltaLia.Instruments.LVSynchroscope
 		public void Translate()
 		{
 			if(strRes != "" && strKey != "")
-				this.Text = Setting.GetText(this.GetType().Assembly, strRes, strKey);
+				this.Text = Setting.GetText(this.assembly, strRes, strKey);
 			
 			if(this.propertyGrid.SelectedObject is Setting)
 			{
