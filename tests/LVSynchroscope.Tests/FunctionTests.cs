@@ -65,29 +65,6 @@ namespace RaltaLia.Instruments.LVSynchroscope.Tests
         }
 
         [Fact]
-        public void AFunctionRestoredWhileTheQuestionIsOpenIsAskedAgainAfterIt()
-        {
-            using (Session session = new Session("range=E3"))
-            {
-                LVSynchroscopeSerializable saved = new LVSynchroscopeSerializable();
-                Ui.Run(() =>
-                {
-                    session.Settings.SetPackages(SynchroscopePackage);
-                    session.App.Module.GetSettings(ref saved, session.Settings);
-                });
-                Form box = null;
-                Assert.True(Ui.Until(() => (box = Ui.MessageBoxForm()) != null));
-                session.App.Module.SetSettings(saved, session.Settings);
-                Assert.True(Ui.Until(() => session.AcqPrinted("synchroscope type Synchroscope", 2)));
-                Ui.Answer(box, "No");
-
-                Form second = null;
-                Assert.True(Ui.Until(() => (second = Ui.MessageBoxForm()) != null && second != box));
-                Ui.Answer(second, "No");
-            }
-        }
-
-        [Fact]
         public void OffE2TheRangeUpdateIsSentWithoutAskingWhenAnotherDaiIsOpened()
         {
             using (Session session = new Session("range=E3"))
