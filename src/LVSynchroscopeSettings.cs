@@ -410,6 +410,9 @@ namespace RaltaLia.Instruments.LVSynchroscope
 		/// <param name="e"></param>
 		private void OnTimerRange(Object source, ElapsedEventArgs e)
 		{
+			// A tick queued before a function change stopped the timer is dropped.
+			if (!rangeTimer.Enabled)
+				return;
 			LVSynchroscope synchroscope = (LVSynchroscope)LVApp.GetApp(typeof(LVSynchroscope));
 			LVModule module = LVSynchroscope.GetApp().Module;
 			LVSynchroscopeModuleForm moduleForm = (LVSynchroscopeModuleForm)module.ModuleForm;
@@ -418,9 +421,6 @@ namespace RaltaLia.Instruments.LVSynchroscope
 			IFactory factory = module.AcqFactory;
 			IEmsDaiController module9063 = (IEmsDaiController)factory.GetMultiInstanceOf(typeof(IEmsDaiController), module9063Index);
 
-			// A tick queued before a function change stopped the timer is dropped.
-			if (!rangeTimer.Enabled)
-				return;
 			// Stopped for the length of the handler so ticks cannot overlap; started again at the
 			// end, unless the function changed during the question below.
 			rangeTimer.Stop();
