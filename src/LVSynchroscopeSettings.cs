@@ -82,7 +82,7 @@ namespace RaltaLia.Instruments.LVSynchroscope
 		/// <summary>
 		/// Gets or sets the Synchroscope Type.
 		/// </summary>
-		[Translation("RaltaLia.Instruments.LVSynchroscope.Resources.Translation.Strings", (int)FunctionSelectionOrder, "LKEY_124", "LKEY_123", "")]
+		[Translation("RaltaLia.Instruments.LVSynchroscope.Resources.Translation.Strings", FunctionSelectionOrder, "LKEY_124", "LKEY_123", "")]
 		[TypeConverter(typeof(EnumerationConverter))]
 		[DefaultValue(LVEmsSynchroscope.FunctionType.Synchroscope)]
 		[Localizable(true)]
@@ -108,7 +108,7 @@ namespace RaltaLia.Instruments.LVSynchroscope
 		/// <summary>
 		/// Gets or sets the start/stop state
 		/// </summary>
-		[Translation("RaltaLia.Instruments.LVSynchroscope.Resources.Translation.Strings", (int)FunctionSettingsOrder, "LKEY_125", "LKEY_129", "")]
+		[Translation("RaltaLia.Instruments.LVSynchroscope.Resources.Translation.Strings", FunctionSettingsOrder, "LKEY_125", "LKEY_129", "")]
 		[TypeConverter(typeof(EnumerationConverter))]
 		[DefaultValue(StartStopStatus.STOP)]
 		[Localizable(true)]
@@ -151,7 +151,7 @@ namespace RaltaLia.Instruments.LVSynchroscope
 
 			LVEmsGlobal.ErrorType error = LVEmsGlobal.ErrorType.NONE;
 
-			synchroscope = (LVSynchroscope)LVSynchroscope.GetApp();
+			synchroscope = LVSynchroscope.GetApp();
 			moduleForm = (LVSynchroscopeModuleForm)synchroscope.Module.ModuleForm;
 
 			factory = synchroscope.Module.AcqFactory;
@@ -196,7 +196,7 @@ namespace RaltaLia.Instruments.LVSynchroscope
 			IFactory factory;
             IEmsDaiController module9063;
 			
-			synchroscope = (LVSynchroscope)LVSynchroscope.GetApp();
+			synchroscope = LVSynchroscope.GetApp();
 
 			factory = synchroscope.Module.AcqFactory;
 
@@ -294,7 +294,7 @@ namespace RaltaLia.Instruments.LVSynchroscope
 			IFactory factory;
 			IEmsDaiController module9063;
 
-			synchroscope = (LVSynchroscope)LVSynchroscope.GetApp();
+			synchroscope = LVSynchroscope.GetApp();
 			moduleForm = (LVSynchroscopeModuleForm)synchroscope.Module.ModuleForm;
 
 			factory = synchroscope.Module.AcqFactory;
@@ -342,7 +342,7 @@ namespace RaltaLia.Instruments.LVSynchroscope
 			IFactory factory;
             IEmsDaiController module9063;
 			
-			synchroscope = (LVSynchroscope)LVSynchroscope.GetApp();
+			synchroscope = LVSynchroscope.GetApp();
 			moduleForm = (LVSynchroscopeModuleForm)synchroscope.Module.ModuleForm;
 
 			factory = synchroscope.Module.AcqFactory;
@@ -365,7 +365,7 @@ namespace RaltaLia.Instruments.LVSynchroscope
 			LVSynchroscope synchroscope;
 			LVSynchroscopeModuleForm moduleForm;
 
-			synchroscope = (LVSynchroscope)LVSynchroscope.GetApp();
+			synchroscope = LVSynchroscope.GetApp();
 			moduleForm = (LVSynchroscopeModuleForm)synchroscope.Module.ModuleForm;
 
             LVEmsSynchroscope.FunctionType synchroscopeType = (LVEmsSynchroscope.FunctionType)this["SynchroscopeType"].Value;
@@ -387,7 +387,7 @@ namespace RaltaLia.Instruments.LVSynchroscope
 			LVSynchroscope synchroscope;
 			LVSynchroscopeModuleForm moduleForm;
 
-			synchroscope = (LVSynchroscope)LVSynchroscope.GetApp();
+			synchroscope = LVSynchroscope.GetApp();
 			moduleForm = (LVSynchroscopeModuleForm)synchroscope.Module.ModuleForm;
 
 			LVEmsSynchroscope.FunctionType synchroscopeType = (LVEmsSynchroscope.FunctionType)this["SynchroscopeType"].Value;
