@@ -76,10 +76,9 @@ namespace RaltaLia.Instruments.LVSynchroscope
                 // Settings are also read off the UI thread, so both values change under one lock.
                 lock (settings)
                 {
-                    // A restore always writes StartStopStatus 0, whatever StartStop value was
-                    // saved.
+                    // A restore always writes STOP, whatever StartStop value was saved.
                     settings["StartStop"].Value =
-                        (RaltaLia.Settings.StartStopStatus)0;
+                        RaltaLia.Settings.StartStopStatus.STOP;
 
 
                     // The saved int is cast back to FunctionType; an unknown number is stored as

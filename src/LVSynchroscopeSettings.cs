@@ -57,8 +57,8 @@ namespace RaltaLia.Instruments.LVSynchroscope
 
 		/// <summary>
 		/// Both settings send their changes through OnSettingsChanged. The range timer is built
-		/// here but not started; it first starts when SynchroscopeType changes to value 29, then
-		/// ticks every 1000 ms.
+		/// here but not started; it first starts when SynchroscopeType changes to Synchroscope,
+		/// then ticks every 1000 ms.
 		/// </summary>
 		public LVSynchroscopeSettings()
 		{
@@ -316,12 +316,10 @@ namespace RaltaLia.Instruments.LVSynchroscope
 
 					moduleForm.DiagramPanel.UpdateDiagram();
 
-					int iBaseSynchroscopeType = (int)this["SynchroscopeType"].Value;
-					// Compared as the enum's integer value. Only for 29 is StartStop forced to
-					// STOP and the timer started again; for any other type the timer stays
-					// stopped.
-					if(iBaseSynchroscopeType == 29)
-					{ // Synchroscope
+					// Only for Synchroscope is StartStop forced to STOP and the timer started
+					// again; for any other type the timer stays stopped.
+					if((LVEmsSynchroscope.FunctionType)this["SynchroscopeType"].Value == LVEmsSynchroscope.FunctionType.Synchroscope)
+					{
 						this["StartStop"].Value = StartStopStatus.STOP;
 						this.rangeTimer.SynchronizingObject = moduleForm;
 						this.rangeTimer.Start();
