@@ -120,9 +120,6 @@ namespace RaltaLia.Instruments.LVSynchroscope
 
         public void UpdateKnobsAndMetersPosition()
         {
-            // sType is read but does not yet change the layout.
-            LVEmsCommon.LVEmsSynchroscope.FunctionType sType = (LVEmsCommon.LVEmsSynchroscope.FunctionType)moduleForm.SettingsSynchroscope["SynchroscopeType"].Value;
-
             // Layout runs left to right from x=12, each visible knob box taking 111 px. With both
             // knobs shown, the start/stop label lands at 12+111+111-6=228 and the meters box at
             // 234+70=304.

@@ -191,17 +191,6 @@ namespace RaltaLia.Instruments.LVSynchroscope
 		public override void WriteAllSettings()
 		{
 			// Only StartStop is pushed here; SynchroscopeType is not sent again.
-			LVSynchroscope synchroscope;
-			
-			IFactory factory;
-            IEmsDaiController module9063;
-			
-			synchroscope = LVSynchroscope.GetApp();
-
-			factory = synchroscope.Module.AcqFactory;
-
-			module9063 = (IEmsDaiController)factory.GetMultiInstanceOf(typeof(IEmsDaiController), module9063Index);
-
 			WriteSetting("StartStop");
 		}
 
@@ -291,15 +280,8 @@ namespace RaltaLia.Instruments.LVSynchroscope
 			LVSynchroscope synchroscope;
 			LVSynchroscopeModuleForm moduleForm;
 
-			IFactory factory;
-			IEmsDaiController module9063;
-
 			synchroscope = LVSynchroscope.GetApp();
 			moduleForm = (LVSynchroscopeModuleForm)synchroscope.Module.ModuleForm;
-
-			factory = synchroscope.Module.AcqFactory;
-
-			module9063 = (IEmsDaiController)factory.GetMultiInstanceOf(typeof(IEmsDaiController), module9063Index);
 
 			// The new value reaches the module before the interface reacts to it.
 			this.WriteSetting(args.Setting.PropertyName);
@@ -336,18 +318,9 @@ namespace RaltaLia.Instruments.LVSynchroscope
 		{
 			LVSynchroscope synchroscope;
 			LVSynchroscopeModuleForm moduleForm;
-			
-			IFactory factory;
-            IEmsDaiController module9063;
-			
+
 			synchroscope = LVSynchroscope.GetApp();
 			moduleForm = (LVSynchroscopeModuleForm)synchroscope.Module.ModuleForm;
-
-			factory = synchroscope.Module.AcqFactory;
-
-			module9063 = (IEmsDaiController)factory.GetMultiInstanceOf(typeof(IEmsDaiController), module9063Index);
-
-            LVEmsSynchroscope.FunctionType synchroscopeType = this.synchroscopeType;
 
 			UpdateFirstKnobSetting();
 			UpdateSecondKnobSetting();
@@ -365,8 +338,6 @@ namespace RaltaLia.Instruments.LVSynchroscope
 
 			synchroscope = LVSynchroscope.GetApp();
 			moduleForm = (LVSynchroscopeModuleForm)synchroscope.Module.ModuleForm;
-
-            LVEmsSynchroscope.FunctionType synchroscopeType = (LVEmsSynchroscope.FunctionType)this["SynchroscopeType"].Value;
 
 			// First knob is hidden and set to the range 0 to 100 in steps of 1.
 			moduleForm.SynchroscopeGraphicPanel.FirstKnobGrpBox.Hide();
@@ -387,8 +358,6 @@ namespace RaltaLia.Instruments.LVSynchroscope
 
 			synchroscope = LVSynchroscope.GetApp();
 			moduleForm = (LVSynchroscopeModuleForm)synchroscope.Module.ModuleForm;
-
-			LVEmsSynchroscope.FunctionType synchroscopeType = (LVEmsSynchroscope.FunctionType)this["SynchroscopeType"].Value;
 
 			// Second knob is hidden and set to the range 0 to 120; its fine step is left
 			// unchanged.
